@@ -465,5 +465,206 @@ namespace prireVan.Properties {
                 return ResourceManager.GetString("UnKnownAuthor", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   '該当のファイル{0}は、既に本棚に登録されています' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ExistFileText {
+            get {
+                return ResourceManager.GetString("ExistFileText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '書籍ファイル{0}が見つかりません。移動または削除された可能性があります' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NoFile {
+            get {
+                return ResourceManager.GetString("NoFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '書籍を開くビューアが見つかりません' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NoApplications {
+            get {
+                return ResourceManager.GetString("NoApplications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '「{0}」を本棚から削除しますか？' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DeleteText {
+            get {
+                return ResourceManager.GetString("DeleteText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '削除の確認' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DeleteTitle {
+            get {
+                return ResourceManager.GetString("DeleteTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '本棚のデータファイルを作成できません' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NotCreateDataFile {
+            get {
+                return ResourceManager.GetString("NotCreateDataFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '本棚のデータを読み込めません' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NotReadData {
+            get {
+                return ResourceManager.GetString("NotReadData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '{0}の書籍情報を書き込めません' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NotWriteData {
+            get {
+                return ResourceManager.GetString("NotWriteData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   '「{0}」を本棚から削除できません' に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string NotDelete {
+            get {
+                return ResourceManager.GetString("NotDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_lib_shlf {
+            get {
+                object obj = ResourceManager.GetObject("img_lib_shlf", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_search {
+            get {
+                object obj = ResourceManager.GetObject("img_search", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_auth {
+            get {
+                object obj = ResourceManager.GetObject("btn_auth", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_auth_h {
+            get {
+                object obj = ResourceManager.GetObject("btn_auth_h", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_title {
+            get {
+                object obj = ResourceManager.GetObject("btn_title", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_title_h {
+            get {
+                object obj = ResourceManager.GetObject("btn_title_h", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_lib_r {
+            get {
+                object obj = ResourceManager.GetObject("btn_lib_r", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_lib_r_h {
+            get {
+                object obj = ResourceManager.GetObject("btn_lib_r_h", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_lib_l {
+            get {
+                object obj = ResourceManager.GetObject("btn_lib_l", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap btn_lib_l_h {
+            get {
+                object obj = ResourceManager.GetObject("btn_lib_l_h", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_lib_bg {
+            get {
+                object obj = ResourceManager.GetObject("img_lib_bg", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        /// </summary>
+        internal static System.Drawing.Bitmap img_book_b {
+            get {
+                object obj = ResourceManager.GetObject("img_book_b", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
