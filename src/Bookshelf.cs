@@ -438,7 +438,7 @@ namespace prireVan
             #region 作業フォルダ
 
             // 作業フォルダを設定
-            string workDirectory = String.Format(@"{0}\{1}", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Properties.Settings.Default.WorkDirectory);
+            string workDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Properties.Settings.Default.WorkDirectory);
 
             // 作業フォルダが存在するか確認
             if (System.IO.Directory.Exists(workDirectory))
@@ -1154,7 +1154,7 @@ namespace prireVan
             // the StartApp setting, not in the working directory.
             Assembly current = Assembly.GetEntryAssembly();
             string currentPath = Path.GetDirectoryName(current.Location);
-            string targetPath = String.Format(@"{0}\{1}", currentPath, Properties.Settings.Default.StartApp);
+            string targetPath = Path.Combine(currentPath, Properties.Settings.Default.StartApp);
 
             // ブックがない時処理しない
             if (!File.Exists(bookName))
@@ -1383,7 +1383,7 @@ namespace prireVan
             bInfo.bookdata = df.GetBookDataInfo(id);
             
             // 書籍データのカバーの生成
-            string eImg = String.Format(@"{0}\{1}", Properties.Settings.Default.CoverImageDirectory,bInfo.bookdata.COVERIMAGE);
+            string eImg = Path.Combine(Properties.Settings.Default.CoverImageDirectory,bInfo.bookdata.COVERIMAGE);
             // The dialog gets the same cover as the grid, real or drawn placeholder, through
             // CreateCoverImage with the absolute index.
             bInfo.cover = this.CreateCoverImage(eImg, selectindex);
@@ -1409,7 +1409,7 @@ namespace prireVan
             // the constructor switched to.
             string currentPath = Path.GetDirectoryName(current.Location);
 
-            string sampleDir = String.Format(@"{0}\{1}", currentPath, "sample");
+            string sampleDir = Path.Combine(currentPath, "sample");
 
             XMLConnector xmlCon = new XMLConnector();
             // The data file is created before any sample book is stored, and even when there is no
@@ -1842,7 +1842,7 @@ namespace prireVan
             {
                 // Cover paths are the CoverImageDirectory setting joined with the stored cover
                 // file name.
-                string eImg = String.Format(@"{0}\{1}", Properties.Settings.Default.CoverImageDirectory, BookList[i].COVERIMAGE);
+                string eImg = Path.Combine(Properties.Settings.Default.CoverImageDirectory, BookList[i].COVERIMAGE);
                 Image tn = this.CreateCoverImage(eImg, i);
                 ThumbnailList_Bookshelf.Add(tn);
                 // Each image is disposed as soon as Add returns, which also frees the lock
@@ -2197,7 +2197,7 @@ namespace prireVan
         private void CreateInitialData()
         {
             // A.作業フォルダを設定
-            string workDirectory = String.Format(@"{0}\{1}", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Properties.Settings.Default.WorkDirectory);
+            string workDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Properties.Settings.Default.WorkDirectory);
 
             // Makes the working folder under local application data the current directory,
             // creating it first when needed, and then creates the data file when XMLPATH does not

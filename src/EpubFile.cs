@@ -185,9 +185,8 @@ namespace prireVan
             {
                 for (int i = 0; i < size; ++i)
                 {
-                    // Slot i is read at offset i × 4, so the array layout assumed is one 4-byte
-                    // pointer per slot.
-                    IntPtr data = Marshal.ReadIntPtr(p, i * 4);
+                    // Slot i is read at offset i × IntPtr.Size, one native pointer per slot.
+                    IntPtr data = Marshal.ReadIntPtr(p, i * IntPtr.Size);
                     // Null slots are skipped, so the list can hold fewer than size strings.
                     if (data == IntPtr.Zero) continue;
                     using (var ms = new MemoryStream())

@@ -143,9 +143,9 @@ namespace prireVan
                 // file, which sends control straight to the catch below.
                 using (EpubFile epub = new EpubFile(fileName))
                 {
-                    // The path is stored lowercased, so anything that looks a book up by path must
-                    // lowercase its key the same way to match.
-                    wBookData.PATH = fileName.ToLower();
+                    // The path is stored as given, so a lookup by path must use the same spelling
+                    // and case to match.
+                    wBookData.PATH = fileName;
                     string xmlFileName = Properties.Settings.Default.XMLPATH;
                     // A fresh GUID is made on every import, so importing the same file twice gives
                     // two IDs; it must be set before the cover step at the end, which builds the
@@ -253,7 +253,7 @@ namespace prireVan
 
                     // DotNetZip decodes entry names with the given Shift_JIS encoding, so the key
                     // built above must match names as decoded that way.
-                    using (ZipFile zip = ZipFile.Read(fileName, Encoding.GetEncoding("Shift_JIS")))
+                    using (ZipFile zip = ZipFile.Read(fileName, new ReadOptions { Encoding = Encoding.GetEncoding("Shift_JIS") }))
                     {
                         // The indexer yields null for a name that is not in the archive; Extract
                         // then throws, and control goes to the catch below.
@@ -271,7 +271,7 @@ namespace prireVan
                         // The thumbnail name is the ID with hyphens removed plus the cover's
                         // extension, so ID "1a2b-3c" and "cover.jpg" give "1a2b3c.jpg".
                         string destFileName2 = string.Format("{0}{1}", wBookData.ID.Replace("-", ""), Path.GetExtension(destFileName));
-                        string newFileName = string.Format("{0}\\{1}", Common.FilePath.COVERIMAGE, destFileName2);
+                        string newFileName = Path.Combine(Common.FilePath.COVERIMAGE, destFileName2);
                         // destFileName takes the ID-based name only when the thumbnail was saved.
                         if (CreateCoverImage(newFileName, fileName, coverImage))
                             destFileName = destFileName2;
@@ -593,8 +593,8 @@ namespace prireVan
 
             // The log folder is placed beside the entry executable, not in the current directory.
             System.Reflection.Assembly asm = System.Reflection.Assembly.GetEntryAssembly();
-            string filePath = string.Format(@"{0}\DebugLog\Log.txt", Path.GetDirectoryName(asm.Location));
-            string dirPath = string.Format(@"{0}\DebugLog", Path.GetDirectoryName(asm.Location));
+            string filePath = Path.Combine(Path.GetDirectoryName(asm.Location), "DebugLog", "Log.txt");
+            string dirPath = Path.Combine(Path.GetDirectoryName(asm.Location), "DebugLog");
 
             // Both branches write the same line; the else branch first creates the missing folder.
             if (Directory.Exists(dirPath))

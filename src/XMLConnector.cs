@@ -94,14 +94,14 @@ namespace prireVan
 					BookData.TITLE = objXMLNode.ChildNodes[2].InnerText;
 					BookData.TITLEREADING = objXMLNode.ChildNodes[3].InnerText;
 					BookData.AUTHOR = objXMLNode.ChildNodes[4].InnerText;
-					BookData.AUTHORREADING = objXMLNode.ChildNodes[4].InnerText;
+					BookData.AUTHORREADING = objXMLNode.ChildNodes[5].InnerText;
 					BookData.COVERIMAGE = objXMLNode.ChildNodes[6].InnerText;
 					// The text must parse with DateTime.Parse under the current culture. XMLWriter
 					// stores it with the default ToString, so both sides use the same culture
 					// format.
 					BookData.PUBLICATIONDATES = DateTime.Parse(objXMLNode.ChildNodes[7].InnerText);
 					BookData.PUBLISHER = objXMLNode.ChildNodes[8].InnerText;
-					BookData.PUBLISHERREADING = objXMLNode.ChildNodes[8].InnerText;
+					BookData.PUBLISHERREADING = objXMLNode.ChildNodes[9].InnerText;
 					BookData.READERFIELD = objXMLNode.ChildNodes[10].InnerText;
 					obj.Add(BookData);
 				}
@@ -263,7 +263,7 @@ namespace prireVan
 				XmlElement xmlRoot = xmlDoc.DocumentElement;
 				
 				//カバー画像のパスを取得
-				string cPath = "CoverImage" + @"\" + this.GetBookData("id", selectID, "coverimagepath");
+				string cPath = Path.Combine("CoverImage", this.GetBookData("id", selectID, "coverimagepath"));
 				
 				//削除対象のBookの取得
 				foreach (XmlNode xmlNode in xmlRoot)
@@ -336,9 +336,8 @@ namespace prireVan
 		/// </summary>
 		public bool IsFilepath(string filePath)
 		{	
-			// The path is lowercased before matching, so only entries whose stored path is already
-			// lowercase can match.
-			string strXpath = string.Format("//book[path={0}]", XPathLiteral(filePath.ToLower()));
+			// The path is matched as given, case included.
+			string strXpath = string.Format("//book[path={0}]", XPathLiteral(filePath));
 			
 			// XMLファイル存在確認
 			if (!(File.Exists(Properties.Settings.Default.XMLPATH)))
@@ -485,9 +484,9 @@ namespace prireVan
 			string strId = null;
 			try
 			{
-				// Matches on the lowercased path, like IsFilepath. Returns the id of the last
+				// Matches on the path as given, like IsFilepath. Returns the id of the last
 				// matching book, or null when none match.
-				string strXpath = string.Format("//book[path={0}]", XPathLiteral(fileName.ToLower()));
+				string strXpath = string.Format("//book[path={0}]", XPathLiteral(fileName));
 				
 				XmlDocument xmlDoc = new XmlDocument();
 				xmlDoc.Load(Properties.Settings.Default.XMLPATH);
