@@ -27,7 +27,7 @@ namespace prireVan.Tests
     {
         /// <summary>The folder of Bookshelf.exe, nordenia.exe (the reader stand-in) and libepub.so.</summary>
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-        public static readonly string Home = Path.Combine(Path.GetTempPath(), "bookshelf-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+        public static readonly string Home = Path.Combine(Path.GetTempPath(), "bookshelf-tests");
         public static readonly string WorkDir = Path.Combine(Home, "nordenia");
         /// <summary>Where the tests' EPUB files lie: a folder whose name holds capitals.</summary>
         public static readonly string Books = Path.Combine(Home, "My Books");
@@ -35,6 +35,7 @@ namespace prireVan.Tests
 
         static App()
         {
+            if (Directory.Exists(Home)) Directory.Delete(Home, true);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Home);
             Directory.CreateDirectory(Books);
             // The update check of each start goes to a closed local port and ends at once.
