@@ -62,6 +62,7 @@ namespace prireVan
 			this.listBox_FontFamily.Location = new System.Drawing.Point(12, 34);
 			this.listBox_FontFamily.Name = "listBox_FontFamily";
 			this.listBox_FontFamily.Size = new System.Drawing.Size(256, 200);
+			this.listBox_FontFamily.Sorted = true;
 			this.listBox_FontFamily.TabIndex = 0;
 			// 
 			// button_OK
