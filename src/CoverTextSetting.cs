@@ -122,7 +122,9 @@ namespace prireVan
 			{
 				foreach (FontFamily family in fonts.Families)
 				{
-					listBox_FontFamily.Items.Add(family.Name);
+					// Mono lists a family once for each of its font files.
+					if (!listBox_FontFamily.Items.Contains(family.Name))
+						listBox_FontFamily.Items.Add(family.Name);
 				}
 			}
 			listBox_FontFamily.SelectedItem = Properties.Settings.Default.FontFamily;
