@@ -45,18 +45,22 @@ static xmlNodePtr find(xmlNodePtr node, const char *name, const char *attr, cons
     return NULL;
 }
 
+/* The value of the node's attribute, malloc'd, or NULL when the node or the attribute is missing. */
+static char *dup_prop(xmlNodePtr node, const char *name)
+{
+    xmlChar *value = node != NULL ? xmlGetProp(node, BAD_CAST name) : NULL;
+    char *copy = value != NULL ? strdup((const char *)value) : NULL;
+    xmlFree(value);
+    return copy;
+}
+
 /* The full path of the OPF file that META-INF/container.xml names, malloc'd, or NULL. */
 static char *opf_file(struct epub *epub)
 {
     xmlDocPtr doc = read_xml(epub, "META-INF/container.xml");
-    char *path = NULL;
     if (doc == NULL)
         return NULL;
-    xmlNodePtr rootfile = find(xmlDocGetRootElement(doc), "rootfile", NULL, NULL);
-    xmlChar *full = rootfile != NULL ? xmlGetProp(rootfile, BAD_CAST "full-path") : NULL;
-    if (full != NULL)
-        path = strdup((const char *)full);
-    xmlFree(full);
+    char *path = dup_prop(find(xmlDocGetRootElement(doc), "rootfile", NULL, NULL), "full-path");
     xmlFreeDoc(doc);
     return path;
 }
@@ -98,7 +102,6 @@ EPUB_EXPORT char *epub_get_cover_image(struct epub *epub)
 {
     char *opf = opf_file(epub);
     xmlDocPtr doc = opf != NULL ? read_xml(epub, opf) : NULL;
-    char *href = NULL;
     free(opf);
     if (doc == NULL)
         return NULL;
@@ -107,10 +110,10 @@ EPUB_EXPORT char *epub_get_cover_image(struct epub *epub)
 
     /* EPUB 2: <meta name="cover" content="item id"/> */
     xmlNodePtr meta = find(root, "meta", "name", "cover");
-    xmlChar *id = meta != NULL ? xmlGetProp(meta, BAD_CAST "content") : NULL;
+    char *id = dup_prop(meta, "content");
     if (id != NULL)
-        item = find(root, "item", "id", (const char *)id);
-    xmlFree(id);
+        item = find(root, "item", "id", id);
+    free(id);
 
     /* EPUB 3: <item properties="cover-image"/> */
     xmlNodePtr manifest = find(root, "manifest", NULL, NULL);
@@ -121,10 +124,7 @@ EPUB_EXPORT char *epub_get_cover_image(struct epub *epub)
         xmlFree(props);
     }
 
-    xmlChar *h = item != NULL ? xmlGetProp(item, BAD_CAST "href") : NULL;
-    if (h != NULL)
-        href = strdup((const char *)h);
-    xmlFree(h);
+    char *href = dup_prop(item, "href");
     xmlFreeDoc(doc);
     return href;
 }
