@@ -25,7 +25,7 @@ namespace prireVan.Tests
         }
 
         static void Drop(Bookshelf shelf, string path) =>
-            App.Call(App.Field<ThumbnailList>(shelf, "ThumbnailList_Bookshelf"), typeof(Control), "OnDragDrop",
+            App.Call(App.Grid(shelf), typeof(Control), "OnDragDrop",
                 new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
 
         [Fact]
@@ -76,7 +76,7 @@ namespace prireVan.Tests
             {
                 Assert.Empty(App.Messages(() => Drop(shelf, path)));
                 Assert.Equal(new[] { "A stored", "Dropped" }, App.Titles(shelf));
-                Assert.Equal(1, App.Field<ThumbnailList>(shelf, "ThumbnailList_Bookshelf").SelectedIndex);
+                Assert.Equal(1, App.Grid(shelf).SelectedIndex);
 
                 var again = App.Messages(() => Drop(shelf, path));
                 Assert.Equal(new[] { "該当のファイル" + path + "は、既に本棚に登録されています" }, again);

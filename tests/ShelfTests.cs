@@ -17,8 +17,7 @@ namespace prireVan.Tests
     {
         public ShelfTests() { App.Reset(); }
 
-        static ThumbnailList Grid(Bookshelf shelf) => App.Field<ThumbnailList>(shelf, "ThumbnailList_Bookshelf");
-        static int Shown(Bookshelf shelf) => App.Field<ArrayList>(Grid(shelf), "images").Count;
+        static int Shown(Bookshelf shelf) => App.Field<ArrayList>(App.Grid(shelf), "images").Count;
         static T Control<T>(Bookshelf shelf, string name) => App.Field<T>(shelf, name);
 
         static void Key(Control control, Keys key) =>
@@ -82,9 +81,9 @@ namespace prireVan.Tests
             App.Start(shelf =>
             {
                 title = shelf.Text;
-                layout = new Control[] { Control<Panel>(shelf, "panel_ToolBar"), Grid(shelf), Control<Panel>(shelf, "panel_PageBar"),
+                layout = new Control[] { Control<Panel>(shelf, "panel_ToolBar"), App.Grid(shelf), Control<Panel>(shelf, "panel_PageBar"),
                     Control<Button>(shelf, "customButton_Title"), Control<Button>(shelf, "customButton_Author"), Control<Panel>(shelf, "panel_SearchTextBox") };
-                Assert.Equal(8, Grid(shelf).GridCount);
+                Assert.Equal(8, App.Grid(shelf).GridCount);
                 Assert.Equal(shelf.ClientSize.Height, layout[2].Bottom);
             });
 
@@ -115,7 +114,7 @@ namespace prireVan.Tests
                 Assert.True(next.Visible);
 
                 // A cover is shown as it is; a book without one gets its title and author drawn.
-                ArrayList images = App.Field<ArrayList>(Grid(shelf), "images");
+                ArrayList images = App.Field<ArrayList>(App.Grid(shelf), "images");
                 Assert.True(HasText((Image)images[0]));
                 Assert.False(HasText((Image)images[1]));
 
@@ -152,19 +151,19 @@ namespace prireVan.Tests
             using (Bookshelf shelf = App.Open())
             {
                 Assert.Equal(2, App.Field<int>(shelf, "pageNo"));
-                Assert.Equal(1, Grid(shelf).SelectedIndex);
+                Assert.Equal(1, App.Grid(shelf).SelectedIndex);
                 Control<Button>(shelf, "customButton_Author").PerformClick();
                 shelf.Size = new Size(shelf.Width + 160, shelf.Height + 182);
                 Application.DoEvents();
-                Assert.Equal((5, 3), (Grid(shelf).ColsCount, Grid(shelf).RowsCount));
+                Assert.Equal((5, 3), (App.Grid(shelf).ColsCount, App.Grid(shelf).RowsCount));
                 shelf.Close();
             }
 
             using (Bookshelf shelf = App.Open())
             {
-                Assert.Equal((5, 3), (Grid(shelf).ColsCount, Grid(shelf).RowsCount));
+                Assert.Equal((5, 3), (App.Grid(shelf).ColsCount, App.Grid(shelf).RowsCount));
                 Assert.Equal("Title 9", App.Titles(shelf)[0]);
-                Assert.Equal(0, Grid(shelf).SelectedIndex);
+                Assert.Equal(0, App.Grid(shelf).SelectedIndex);
             }
         }
 
@@ -175,7 +174,7 @@ namespace prireVan.Tests
             App.Store("B second", "Bob");
             using (Bookshelf shelf = App.Open())
             {
-                ThumbnailList grid = Grid(shelf);
+                ThumbnailList grid = App.Grid(shelf);
                 grid.ThumbnailList_SetSelectedFrame(0);
 
                 var asked = App.Answer(() => Key(grid, Keys.Delete), f => DialogResult.No);
@@ -196,7 +195,7 @@ namespace prireVan.Tests
             App.Store("Only", "Ann,Bob", Color.Blue);
             using (Bookshelf shelf = App.Open())
             {
-                Grid(shelf).ThumbnailList_SetSelectedFrame(0);
+                App.Grid(shelf).ThumbnailList_SetSelectedFrame(0);
                 string[] texts = null;
                 Point cover = Point.Empty;
                 App.Answer(() => Control<ToolStripMenuItem>(shelf, "BookInfoToolStripMenuItem").PerformClick(), f =>
@@ -218,7 +217,7 @@ namespace prireVan.Tests
             App.Store("No cover", "Ann");
             using (Bookshelf shelf = App.Open())
             {
-                var before = (Bitmap)((Image)App.Field<ArrayList>(Grid(shelf), "images")[0]).Clone();
+                var before = (Bitmap)((Image)App.Field<ArrayList>(App.Grid(shelf), "images")[0]).Clone();
                 string chosen = null;
                 App.Answer(() => Control<ToolStripMenuItem>(shelf, "CoverFontSettingToolStripMenuItem").PerformClick(), f =>
                 {
@@ -230,7 +229,7 @@ namespace prireVan.Tests
                 });
 
                 Assert.Equal(chosen, App.Settings["FontFamily"]);
-                var after = (Bitmap)App.Field<ArrayList>(Grid(shelf), "images")[0];
+                var after = (Bitmap)App.Field<ArrayList>(App.Grid(shelf), "images")[0];
                 bool same = Enumerable.Range(0, after.Width * after.Height)
                     .All(i => after.GetPixel(i % after.Width, i / after.Width) == before.GetPixel(i % after.Width, i / after.Width));
                 Assert.False(same);

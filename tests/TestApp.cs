@@ -149,6 +149,8 @@ namespace prireVan.Tests
             type.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
 
+        public static ThumbnailList Grid(Bookshelf shelf) => Field<ThumbnailList>(shelf, "ThumbnailList_Bookshelf");
+
         public static List<BookData> BookList(Bookshelf shelf) => Field<List<BookData>>(shelf, "BookList");
 
         /// <summary>Titles on the shelf, in the order shown.</summary>
