@@ -1185,7 +1185,8 @@ namespace prireVan
                 bookName = String.Format("\"{0}\"", bookName);
 
                 // ビューワーを起動
-                Process.Start(targetPath, bookName);
+                // The returned Process object is released at once; the viewer runs on.
+                Process.Start(targetPath, bookName)?.Dispose();
             }
             // アプリケーションがない場合処理しない
             else
@@ -1463,8 +1464,9 @@ namespace prireVan
             {
                 // 変更前回の設定保存
                 oldGridCount = this.ThumbnailList_Bookshelf.GridCount;
-                // The grid count and slot from before the drag are kept so Bookshelf_Resize can
-                // find the same book again under the new column and row counts.
+                // The grid count and slot from before the drag are recorded; Redraw records the
+                // grid count too and Bookshelf_Resize reads the slot from the grid, so a later
+                // resize finds the selected book again under the new column and row counts.
                 oldSelectedIndex = ThumbnailList_Bookshelf.SelectedIndex;
 
                 //現在フォームサイズ
@@ -1676,7 +1678,7 @@ namespace prireVan
             // ソート
             this.DataSort();
 
-            // index stays 0 when no sizing drag has recorded an old grid count, so the first slot
+            // index stays 0 only before a Redraw has recorded the grid count, so the first slot
             // of the current page is selected after the redraw.
             int index = 0;
 
@@ -1689,10 +1691,10 @@ namespace prireVan
             }
             else if (oldGridCount> 0)
             {
-                // Absolute index under the old grid, with oldPageNo from the last Redraw: grid 8,
-                // page 2, slot 3 gives 11; with a new grid of 12, pageNo becomes 11 / 12 + 1 = 1
-                // and the slot becomes 11.
-                index = this.oldGridCount * (this.oldPageNo - 1) + this.oldSelectedIndex;
+                // Absolute index under the grid and page of the last Redraw and the slot selected
+                // now: grid 8, page 2, slot 3 gives 11; with a new grid of 12, pageNo becomes
+                // 11 / 12 + 1 = 1 and the slot becomes 11.
+                index = this.oldGridCount * (this.oldPageNo - 1) + this.ThumbnailList_Bookshelf.SelectedIndex;
                 pageNo = index / this.ThumbnailList_Bookshelf.GridCount + 1;
             }
             
@@ -1800,10 +1802,6 @@ namespace prireVan
             // 本棚データの長さを取得
             int iAllCount = this.BookList.Count;
 
-            // oldPageNo records the page before any clamping, which Bookshelf_Resize uses to
-            // rebuild the absolute index.
-            oldPageNo = this.pageNo;
-
             // Page count rounded up: 17 books with GridCount 8 give 3 pages.
             decimal maxNumber = Math.Ceiling((decimal.Parse(this.BookList.Count.ToString()) / decimal.Parse(this.ThumbnailList_Bookshelf.GridCount.ToString())));
             // Only pages past the last are pulled back, e.g. pageNo 4 becomes 3 after deletions;
@@ -1812,6 +1810,11 @@ namespace prireVan
             {
                 this.pageNo = int.Parse(maxNumber.ToString());
             }
+
+            // oldPageNo and oldGridCount record the page and grid as drawn, after the clamping,
+            // which Bookshelf_Resize uses to rebuild the absolute index.
+            oldPageNo = this.pageNo;
+            oldGridCount = iDispGridViewCount;
 
             // 表示する本棚のインデックスを計算
             Index index = this.paging.GetDisplayIndex(iDispGridViewCount, ref pageNo, iAllCount);
@@ -1951,6 +1954,10 @@ namespace prireVan
 
             //Graphicsオブジェクトのリソースを解放
             g.Dispose();
+            fontTitle.Dispose();
+            fontAuthor.Dispose();
+            sFormatTitle.Dispose();
+            sFormatAuthor.Dispose();
 
             return tn;
         }

@@ -115,8 +115,8 @@ namespace prireVan
         /// <param name="fileName">読み込む EPUB ファイル名</param>
         public EpubFile(string fileName)
         {
-            // The file name is handed to libepub as its UTF-8 bytes.
-            var isOpened = this.Open(Encoding.UTF8.GetBytes(fileName));
+            // The file name is handed to libepub as its UTF-8 bytes with a terminating NUL.
+            var isOpened = this.Open(Encoding.UTF8.GetBytes(fileName + "\0"));
             if (!isOpened) throw new ArgumentException(
                 $"'{fileName}' を開けません。"
             );

@@ -34,11 +34,12 @@ namespace prireVan
                 index.END = maxIndex;
 
             // When the page starts at or past the last item, the previous page is shown instead: 8
-            // per page, page 4 and 24 items give a start of 24, so the range becomes 16 to 24.
+            // per page, page 4 and 24 items give a start of 24, so the range becomes 16 to 24; its
+            // end is clipped too, so 20 items give 16 to 20.
             if (maxIndex <= index.START)
             {
                 index.START = pageItemCount * (pageNo - 2);
-                index.END = pageItemCount * (pageNo - 1);
+                index.END = Math.Min(pageItemCount * (pageNo - 1), maxIndex);
             }
 
             // With zero items, page 1 drops back to a start of -8, which is raised to 0 here,

@@ -474,6 +474,7 @@ namespace prireVan
 					// The shelf spans all columns, less barPadding on each side, and is clipped
 					// rather than scaled to that width.
 					drawImageBar(e.Graphics, barImage, barPadding, y, thumbSize * cols - barPadding * 2, barImage.Height);
+					barImage.Dispose();
 					count++;
 				}
 			}
@@ -488,6 +489,7 @@ namespace prireVan
 					// 棚の表示
 					Image barImage = Properties.Resources.img_lib_shlf;
 					drawImageBar(e.Graphics, barImage, barPadding, y, thumbSize * cols - barPadding * 2, barImage.Height);
+					barImage.Dispose();
 				}
 			}
 		}
@@ -503,12 +505,12 @@ namespace prireVan
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			// A click is mapped to a cell the same way drawOne lays cells out. For a click beyond
-			// the last image the method returns before the base handler runs, so MouseDown is not
-			// raised.
+			// the last image or the last shown cell, or in the strip right of the last column, the
+			// method returns before the base handler runs, so MouseDown is not raised.
 			int col = e.X / gridWidth;
 			int row = e.Y / gridHeight;
 			int index = row * cols + col;
-			if (index > Math.Min(images.Count - 1, gridCount))
+			if (col >= cols || index > Math.Min(images.Count, gridCount) - 1)
 				return;
 			SetSelectedFrame(index);
 			
@@ -520,8 +522,8 @@ namespace prireVan
 		/// <summary>
 		/// Arrow keys are claimed as input keys so the control receives them, and the selection is
 		/// moved here directly. Up and Down step by cols cells, and Left and Right step by one,
-		/// wrapping across row ends. A target before the first image or after the last leaves the
-		/// selection unchanged.
+		/// wrapping across row ends. A target before the first image or after the last image or
+		/// shown cell leaves the selection unchanged.
 		/// </summary>
 		protected override bool IsInputKey(Keys keyData)
 		{
@@ -543,7 +545,7 @@ namespace prireVan
 				default:
 					return base.IsInputKey(keyData);
 			}
-			if (index > Math.Min(images.Count - 1, gridCount) || index < 0)
+			if (index > Math.Min(images.Count, gridCount) - 1 || index < 0)
 				return true;
 			SetSelectedFrame(index);
 			
@@ -632,6 +634,12 @@ namespace prireVan
 				{
 					components.Dispose();
 				}
+				// The stored bitmaps and the frame pen go with the control.
+				foreach (Image image in images)
+				{
+					image.Dispose();
+				}
+				framePen.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -44,6 +45,8 @@ namespace prireVan.Tests
             page = 4;
             index = paging.GetDisplayIndex(8, ref page, 24);
             Assert.Equal((16, 24), (index.START, index.END));
+            index = paging.GetDisplayIndex(8, ref page, 20);
+            Assert.Equal((16, 20), (index.START, index.END));
 
             page = 1;
             index = paging.GetDisplayIndex(8, ref page, 0);
@@ -68,6 +71,11 @@ namespace prireVan.Tests
             var moves = new[] { Keys.Down, Keys.Down, Keys.Left, Keys.Up, Keys.Up, Keys.Left, Keys.Left };
             var seen = moves.Select(k => { App.Call(grid, typeof(ThumbnailList), "IsInputKey", k); return grid.SelectedIndex; });
             Assert.Equal(new[] { 5, 5, 4, 0, 0, 0, 0 }, seen.ToArray());
+
+            // A click in the strip right of the last column selects nothing.
+            grid.Size = new Size(700, 380);
+            App.Call(grid, typeof(ThumbnailList), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 680, 10, 0));
+            Assert.Equal(0, grid.SelectedIndex);
         }
 
         [Fact]
@@ -164,6 +172,33 @@ namespace prireVan.Tests
                 Assert.Equal((5, 3), (App.Grid(shelf).ColsCount, App.Grid(shelf).RowsCount));
                 Assert.Equal("Title 9", App.Titles(shelf)[0]);
                 Assert.Equal(0, App.Grid(shelf).SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void ResizeKeepsTheBookPickedAfterAnEdgeDrag()
+        {
+            for (int i = 0; i < 20; i++) App.Store("Book " + i.ToString("00"), "Ann");
+            using (Bookshelf shelf = App.Open())
+            {
+                ThumbnailList grid = App.Grid(shelf);
+                grid.ThumbnailList_SetSelectedFrame(1);
+                // The right edge dragged one cell wider: the sizing message, then the new size.
+                IntPtr rect = Marshal.AllocHGlobal(16);
+                int[] edges = { shelf.Left, shelf.Top, shelf.Right + 160, shelf.Bottom };
+                for (int i = 0; i < 4; i++) Marshal.WriteInt32(rect, i * 4, edges[i]);
+                App.Call(shelf, typeof(Bookshelf), "WndProc", Message.Create(shelf.Handle, 0x0214, (IntPtr)2, rect));
+                Marshal.FreeHGlobal(rect);
+                shelf.Size = new Size(shelf.Width + 160, shelf.Height);
+                Application.DoEvents();
+
+                Control<Button>(shelf, "customButton_NextPage").PerformClick();
+                grid.ThumbnailList_SetSelectedFrame(3);
+                string picked = App.Titles(shelf)[grid.SelectedIndex + grid.GridCount];
+                shelf.Size = new Size(shelf.Width + 160, shelf.Height + 182);   // maximized: no sizing message
+                Application.DoEvents();
+                int page = App.Field<int>(shelf, "pageNo");
+                Assert.Equal(picked, App.Titles(shelf)[grid.SelectedIndex + grid.GridCount * (page - 1)]);
             }
         }
 
