@@ -223,9 +223,9 @@ namespace prireVan
 			else
 				COVER_H = this.pictureBox_CoverImage.Size.Height;						//仮画像のサイズをセット
 			// 表紙画像のレイアウトセット
-			int COVER_X = (this.Size.Width - cover.Size.Width) / 2;						//ウィンドウ左右の中央にセット
-			// The left edge is the window width minus the cover's own width, halved. For a
-			// 400-wide window and a 120-wide cover that is 140.
+			int COVER_X = (this.Size.Width - COVER_W) / 2;								//ウィンドウ左右の中央にセット
+			// The left edge is the window width minus the box's fitted width, halved. For a
+			// 400-wide window and a 120-wide box that is 140.
 			this.pictureBox_CoverImage.Size = new Size(COVER_W, COVER_H);				//表紙画像のサイズセット
 			this.pictureBox_CoverImage.Location = new Point(COVER_X, this.pictureBox_CoverImage.Location.Y);	//表紙画像の位置セット
 			this.pictureBox_CoverImage.Image = cover;									//表紙画像をセット

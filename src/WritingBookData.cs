@@ -224,7 +224,7 @@ namespace prireVan
         /// <returns>カバー画像のパス</returns>
         private string CreateCoverImageData(WritingBookData wBookData, string fileName)
         {
-            // Starts null, so a failure before the cover path is read returns null.
+            // Starts null; a failure anywhere in the try leaves it empty through the catch.
             string destFileName = null;
             // Created outside the try so the finally block can close it on every path.
             MemoryStream ms = new MemoryStream();
@@ -272,17 +272,22 @@ namespace prireVan
                         // extension, so ID "1a2b-3c" and "cover.jpg" give "1a2b3c.jpg".
                         string destFileName2 = string.Format("{0}{1}", wBookData.ID.Replace("-", ""), Path.GetExtension(destFileName));
                         string newFileName = Path.Combine(Common.FilePath.COVERIMAGE, destFileName2);
-                        // destFileName takes the ID-based name only when the thumbnail was saved.
+                        // destFileName takes the ID-based name only when the thumbnail was saved,
+                        // and is emptied otherwise, as no file stands under the EPUB's own name.
                         if (CreateCoverImage(newFileName, fileName, coverImage))
                             destFileName = destFileName2;
+                        else
+                            destFileName = string.Empty;
 
                     }
                 }
             }
             catch
             {
-                // The error dialog appears only when messageFlag equals 1
-                // (ErrorMessageFlag.MESSAGE); any other value fails silently.
+                // No thumbnail was made, so no cover name is returned. The error dialog appears
+                // only when messageFlag equals 1 (ErrorMessageFlag.MESSAGE); any other value fails
+                // silently.
+                destFileName = string.Empty;
                 if (messageFlag == 1)
                 {
                     string message = string.Format(Properties.Resources.NotCreateImage, fileName);
@@ -328,13 +333,12 @@ namespace prireVan
                 resizeCoverWidth = ToHalfAdjust(image.Width * resizeCoverWidth, 0);
                 resizeCoverHeight = ToHalfAdjust(image.Height * resizeCoverHeight, 0);
 
-                //新しいBitmapオブジェクトを作成
-                Bitmap canvas = new Bitmap(image,int.Parse(resizeCoverWidth.ToString()),int.Parse(resizeCoverHeight.ToString()));
-                //新しいファイルに保存する
-                canvas.Save(newFileName);
-
-                //Bitmapオブジェクトを破棄
-                canvas.Dispose();
+                //新しいBitmapオブジェクトを作成; the using block disposes it, also when Save throws
+                using (Bitmap canvas = new Bitmap(image,int.Parse(resizeCoverWidth.ToString()),int.Parse(resizeCoverHeight.ToString())))
+                {
+                    //新しいファイルに保存する
+                    canvas.Save(newFileName);
+                }
             }
             catch
             {

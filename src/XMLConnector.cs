@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Windows.Forms;
@@ -129,7 +130,10 @@ namespace prireVan
 				if (!(string.IsNullOrEmpty(filePath)) && !(File.Exists(filePath)))
 				{
 					if (!this.CreateDataFile())
+					{
+						MessageBox.Show(Properties.Resources.NotCreateDataFile, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
+					}
 				}
 				
 				//XMLファイルの読み込み
@@ -266,7 +270,8 @@ namespace prireVan
 				string cPath = Path.Combine("CoverImage", this.GetBookData("id", selectID, "coverimagepath"));
 				
 				//削除対象のBookの取得
-				foreach (XmlNode xmlNode in xmlRoot)
+				// A copy of the list is walked, since removing a node ends a live enumeration.
+				foreach (XmlNode xmlNode in xmlRoot.ChildNodes.Cast<XmlNode>().ToList())
 				{
 					string strId = xmlNode.ChildNodes[0].InnerText;
 					if (string.Equals(strId, selectID))
@@ -339,10 +344,10 @@ namespace prireVan
 			// The path is matched as given, case included.
 			string strXpath = string.Format("//book[path={0}]", XPathLiteral(filePath));
 			
-			// XMLファイル存在確認
+			// XMLファイル存在確認: no catalogue yet means the path is not registered
 			if (!(File.Exists(Properties.Settings.Default.XMLPATH)))
 			{
-				return true;
+				return false;
 			}
 			
 			XmlDocument xmlDoc = new XmlDocument();
