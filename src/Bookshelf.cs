@@ -123,12 +123,12 @@ namespace prireVan
         /// <summary>
         /// 前回の選択したを格納
         /// </summary>
-        private int oldSelectedIndex = -1;
+        private int oldSelectedIndex = Common.Limit.NOSELECTED;
 
         /// <summary>
         /// ソート順
         /// </summary>
-        private int sortKind = 0;
+        private int sortKind = Common.SortKind.TITLE;
 
         /// <summary>
         /// ウインドウサイズ
@@ -148,12 +148,12 @@ namespace prireVan
         /// <summary>
         /// Title並び替えボタンクリック
         /// </summary>
-        private int TitleButtonClick = 0;
+        private int TitleButtonClick = Common.ButtonStatus.NoPress;
 
         /// <summary>
         /// Author並び替えボタンクリック
         /// </summary>
-        private int AuthorButtonClick = 0;
+        private int AuthorButtonClick = Common.ButtonStatus.NoPress;
 
         #endregion
 
@@ -499,17 +499,17 @@ namespace prireVan
             // command line is args[1].
             string[] args = Environment.GetCommandLineArgs();
 
-            if (args.Length > 1)
+            if (args.Length > Common.StartFile.SELECTEDFILEINDEX)
             {
-                if (!(string.IsNullOrEmpty(args[1])))
+                if (!(string.IsNullOrEmpty(args[Common.StartFile.SELECTEDFILEINDEX])))
                 {
                     // IsNoExistsFile returns false for a path already in the store, so a
                     // registered book is simply opened; with flag 0 no duplicate message is shown.
-                    if (!this.IsNoExistsFile(args[1], 0))
+                    if (!this.IsNoExistsFile(args[Common.StartFile.SELECTEDFILEINDEX], Common.ErrorMessageFlag.NOMESSAGE))
                     {
                         // The grid's SelectedIndex is still -1 from the designer at this point, so
                         // StartViewer only launches the viewer and skips saving a selection.
-                        this.StartViewer(args[1]);
+                        this.StartViewer(args[Common.StartFile.SELECTEDFILEINDEX]);
                     }
                     else
                     {
@@ -518,10 +518,10 @@ namespace prireVan
                         getbook.thumbBaseWidth = this.ThumbnailList_Bookshelf.ImageWidth;
                         // Drag and drop is the only caller here that passes 1; the load, sample
                         // and WM_COPYDATA paths all use 0.
-                        getbook.messageFlag = 0;
+                        getbook.messageFlag = Common.ErrorMessageFlag.NOMESSAGE;
 
                         // EPUBファイルを解析
-                        getdata = getbook.GetEPUBData(args[1]);
+                        getdata = getbook.GetEPUBData(args[Common.StartFile.SELECTEDFILEINDEX]);
 
                         // 書籍情報を保存
                         if (!String.IsNullOrEmpty(getdata.ID))
@@ -529,7 +529,7 @@ namespace prireVan
                             // The book is stored before the viewer starts, so the reload below and
                             // GetIndexToFileName can find it and select it.
                             this.CreateBookData(getdata);
-                            this.StartViewer(args[1]);
+                            this.StartViewer(args[Common.StartFile.SELECTEDFILEINDEX]);
                         }
                     }
                 }
@@ -548,11 +548,11 @@ namespace prireVan
             this.DataSort();
 
             int index = -1;
-            if (args.Length > 1)
+            if (args.Length > Common.StartFile.SELECTEDFILEINDEX)
             {
                 // A passed file selects itself and becomes the saved selection; without arguments
                 // the ID saved in the last run is looked up instead.
-                index = this.GetIndexToFileName(args[1]);
+                index = this.GetIndexToFileName(args[Common.StartFile.SELECTEDFILEINDEX]);
                 if (index > -1)
                 {
                     Properties.Settings.Default.SelectedItem = this.BookList[index].ID;
@@ -588,7 +588,7 @@ namespace prireVan
         private void OpenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // リストが選択されていなければ未処理
-            if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+            if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 return;
             }
@@ -645,7 +645,7 @@ namespace prireVan
         private void BookInfoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // リストが選択されていなければ未処理
-            if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+            if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 return;
             }
@@ -726,9 +726,9 @@ namespace prireVan
         {
             // Author order is sortKind 1; clicking again while it is already 1 leaves it there and
             // just sorts and redraws once more.
-            if (this.sortKind == 0)
+            if (this.sortKind == Common.SortKind.TITLE)
             {
-                this.sortKind = 1;              
+                this.sortKind = Common.SortKind.AUTHER;              
             }
 
             // ソート
@@ -747,9 +747,9 @@ namespace prireVan
         {
             // Title order is sortKind 0; this only changes the in-memory order of BookList, the
             // store is not read again.
-            if (this.sortKind == 1)
+            if (this.sortKind == Common.SortKind.AUTHER)
             {
-                this.sortKind = 0;
+                this.sortKind = Common.SortKind.TITLE;
             }
 
             // ソート
@@ -779,7 +779,7 @@ namespace prireVan
         {
             // TitleButtonClick is 1 while title order is active, which keeps the highlighted image
             // when the mouse moves away.
-            if (TitleButtonClick == 0)
+            if (TitleButtonClick == Common.ButtonStatus.NoPress)
             {
                 this.customButton_Title.BackgroundImage = Properties.Resources.btn_title;
             }
@@ -803,7 +803,7 @@ namespace prireVan
         private void button_SortAuthor_MouseLeave(object sender, EventArgs e)
         {
             
-            if (AuthorButtonClick == 0)
+            if (AuthorButtonClick == Common.ButtonStatus.NoPress)
             {
                 this.customButton_Author.BackgroundImage = Properties.Resources.btn_auth;
             }
@@ -869,7 +869,7 @@ namespace prireVan
         private void button_SortTitle_Leave(object sender, EventArgs e)
         {              
             // Losing focus restores the plain image only when title order is not the active sort.
-            if (TitleButtonClick == 0)
+            if (TitleButtonClick == Common.ButtonStatus.NoPress)
             {
                 this.customButton_Title.BackgroundImage = Properties.Resources.btn_title;
             }
@@ -895,7 +895,7 @@ namespace prireVan
         {
             // Same rule for the author button: its plain image returns only when author order is
             // not active.
-            if (AuthorButtonClick == 0)
+            if (AuthorButtonClick == Common.ButtonStatus.NoPress)
             {
                 this.customButton_Author.BackgroundImage = Properties.Resources.btn_auth;
             }
@@ -972,14 +972,14 @@ namespace prireVan
                 {
                     // With flag 1 a file already in the store shows an error naming it and is
                     // skipped; the remaining dropped files are still processed.
-                    if (this.IsNoExistsFile(filePaths[i], 1))
+                    if (this.IsNoExistsFile(filePaths[i], Common.ErrorMessageFlag.MESSAGE))
                     {
                         // DataSet
                         getbook.thumbBaseHeight = this.ThumbnailList_Bookshelf.ImageHieght;
                         getbook.thumbBaseWidth = this.ThumbnailList_Bookshelf.ImageWidth;
                         // The drop is the one path in this form that passes messageFlag 1 to
                         // GetEPUBData.
-                        getbook.messageFlag = 1;
+                        getbook.messageFlag = Common.ErrorMessageFlag.MESSAGE;
 
                         // EPUBファイルを解析
                         getdata = getbook.GetEPUBData(filePaths[i]);
@@ -1050,7 +1050,7 @@ namespace prireVan
             XMLConnector df = new XMLConnector();
 
             // 登録済みでメッセージを表示する場合
-            if (df.IsFilepath(filePath) && massegeFlag == 1)
+            if (df.IsFilepath(filePath) && massegeFlag == Common.ErrorMessageFlag.MESSAGE)
             {
                 // The message is a resource format string filled in with the duplicate path.
                 string errtext = String.Format(Properties.Resources.ExistFileText, filePath);
@@ -1060,7 +1060,7 @@ namespace prireVan
             }
 
             // 登録済みでメッセージを表示しない場合
-            if (df.IsFilepath(filePath) && massegeFlag == 0)
+            if (df.IsFilepath(filePath) && massegeFlag == Common.ErrorMessageFlag.NOMESSAGE)
             {
                 return false;
             }
@@ -1090,7 +1090,7 @@ namespace prireVan
         {
 
             // リストが選択されていなければ未処理
-             if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+             if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 return;
             }
@@ -1170,7 +1170,7 @@ namespace prireVan
             if (File.Exists(targetPath))
             {
                 // リストが選択されていたら保存
-               if (this.ThumbnailList_Bookshelf.SelectedIndex != -1)
+               if (this.ThumbnailList_Bookshelf.SelectedIndex != Common.Limit.NOSELECTED)
                 {
                     // The selected book's ID is saved before launch so the next Load selects it
                     // again.
@@ -1296,11 +1296,11 @@ namespace prireVan
             int pageBar = this.panel_PageBar.Size.Height;
 
             // W、HのMinサイズ（1グリッド分のサイズ指定）
-            int minWidth = (clippingSize * 4) + 16;
+            int minWidth = (clippingSize * Common.Limit.MINCOLS) + Common.Limit.OUTLINEWIDTH;
             // Four columns plus 16 for the frame give 4×160 + 16 = 656; two rows give 2×187 plus
             // the tool bar, the page bar, one PaddingHeight and 37, the same 37 that
             // SetThumbnailListSize and WndProc subtract for the non-grid area.
-            int minHeight = ((gList) * 2) + titleBar + pageBar + ThumbnailList_Bookshelf.PaddingHeight + 37;
+            int minHeight = ((gList) * Common.Limit.MINROWS) + titleBar + pageBar + ThumbnailList_Bookshelf.PaddingHeight + Common.Limit.OUTLINEHEIGHT;
 
             return new Size(minWidth, minHeight);
         }
@@ -1320,10 +1320,10 @@ namespace prireVan
             ThumbnailList_Bookshelf.Location = new Point(locationX, locationY);
 
             // ThumbnailListのサイズを指定
-            int ThumbnailListWidth = this.Size.Width - 16;
+            int ThumbnailListWidth = this.Size.Width - Common.Limit.OUTLINEWIDTH;
             // The grid fills the space between the tool bar and the page bar: width is the form
             // width minus 16, height the form height minus both bars and 37.
-            int ThumbnailListHeight = this.Size.Height - (this.panel_PageBar.Height + this.panel_ToolBar.Height + 37);
+            int ThumbnailListHeight = this.Size.Height - (this.panel_PageBar.Height + this.panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT);
 
             ThumbnailList_Bookshelf.ClientSize = new Size(ThumbnailListWidth, ThumbnailListHeight);
         }
@@ -1433,7 +1433,7 @@ namespace prireVan
                     // DataSet
                     getbook.thumbBaseHeight = this.ThumbnailList_Bookshelf.ImageHieght;
                     getbook.thumbBaseWidth = this.ThumbnailList_Bookshelf.ImageWidth;
-                    getbook.messageFlag = 0;
+                    getbook.messageFlag = Common.ErrorMessageFlag.NOMESSAGE;
 
                     // EPUBファイルを解析
                     getdata = getbook.GetEPUBData(filePaths[i]);
@@ -1460,7 +1460,7 @@ namespace prireVan
             int iSpace = ThumbnailList_Bookshelf.ThumbSize + ThumbnailList_Bookshelf.BarHeight + 5;
 
             // サイズ変更メッセージの場合
-            if (m.Msg == 0x0214)
+            if (m.Msg == Common.WinMessage.WM_SIZING)
             {
                 // 変更前回の設定保存
                 oldGridCount = this.ThumbnailList_Bookshelf.GridCount;
@@ -1482,16 +1482,16 @@ namespace prireVan
                 int iHeight = iBottom - iTop;
 
                 // 1グリッド以下の横の幅
-                int iWidthMod = (iWidth % iGridSize) - 16;
+                int iWidthMod = (iWidth % iGridSize) - Common.Limit.OUTLINEWIDTH;
 
                 // 1グリッド以下の縦の高さ
-                int iHeightMod = (iHeight - (panel_PageBar.Height + panel_ToolBar.Height + 37)) % iSpace;
+                int iHeightMod = (iHeight - (panel_PageBar.Height + panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT)) % iSpace;
 
                 // グリッド数
                 int iWidthCont = iWidth / iGridSize;
                 // The non-grid height is both bars plus 37, the same figure SetThumbnailListSize
                 // uses, so only the grid part is divided into rows.
-                int iHeightCount = (iHeight - (panel_PageBar.Height + panel_ToolBar.Height + 37)) / iSpace;
+                int iHeightCount = (iHeight - (panel_PageBar.Height + panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT)) / iSpace;
 
                 // 価値　
                 int iWidthResult = iGridSize / 2;
@@ -1505,22 +1505,22 @@ namespace prireVan
                     // Example: a 780-pixel drag gives 780 % 160 - 16 = 124, above 80, so the width
                     // becomes 5×160 + 16 = 816; a 700-pixel drag gives 44 and snaps to 4×160 + 16
                     // = 656.
-                    iWidth = iGridSize * (iWidthCont + 1) + 16;
+                    iWidth = iGridSize * (iWidthCont + 1) + Common.Limit.OUTLINEWIDTH;
                 }
                 else
                 {
-                    iWidth = iGridSize * iWidthCont + 16;
+                    iWidth = iGridSize * iWidthCont + Common.Limit.OUTLINEWIDTH;
                 }
 
                 if (iHeightResult < iHeightMod)
                 {
                     // Height rounds the same way in rows of iSpace and adds the bars, the 37 and a
                     // further 16, matching the frame height SetWindowSetting uses.
-                    iHeight = iSpace * (iHeightCount + 1) + panel_PageBar.Height + panel_ToolBar.Height + 37 + 16;
+                    iHeight = iSpace * (iHeightCount + 1) + panel_PageBar.Height + panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT + Common.ThumbnailList.LACKHEIGHT;
                 }
                 else
                 {
-                    iHeight = iSpace * iHeightCount + panel_PageBar.Height + panel_ToolBar.Height + 37 + 16;
+                    iHeight = iSpace * iHeightCount + panel_PageBar.Height + panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT + Common.ThumbnailList.LACKHEIGHT;
                 }
 
                 // WParam names the edge or corner being dragged; only those edges move, so the
@@ -1528,38 +1528,38 @@ namespace prireVan
                 switch (m.WParam.ToInt32())
                 {
                     // Left
-                    case 1:
+                    case Common.WinMessage.WMSZ_LEFT:
                         iLeft = iRight - iWidth;
                         break;
                     // Right
-                    case 2:
+                    case Common.WinMessage.WMSZ_RIGHT:
                         iRight = iLeft + iWidth;
                         break;
                     // Top
-                    case 3:
+                    case Common.WinMessage.WMSZ_TOP:
                         iTop = iBottom - iHeight;
                         break;
                     // Bottom
-                    case 6:
+                    case Common.WinMessage.WMSZ_BOTTOM:
                         iBottom = iTop + iHeight;
                         break;
                     // TopLeft
-                    case 4:
+                    case Common.WinMessage.WMSZ_TOPLEFT:
                         iTop = iBottom - iHeight;
                         iLeft = iRight - iWidth;
                         break;
                     // TopRight
-                    case 5:
+                    case Common.WinMessage.WMSZ_TOPRIGHT:
                         iRight = iLeft + iWidth;
                         iTop = iBottom - iHeight;
                         break;
                     // BottomLeft
-                    case 7:
+                    case Common.WinMessage.WMSZ_BOTTOMLEFT:
                         iLeft = iRight - iWidth;
                         iBottom = iTop + iHeight;
                         break;
                     // BottomRight
-                    case 8:
+                    case Common.WinMessage.WMSZ_BOTTOMRIGHT:
                         iRight = iLeft + iWidth;
                         iBottom = iTop + iHeight;
                         break;
@@ -1601,7 +1601,7 @@ namespace prireVan
                 {
                     // Same branch as at load: a registered path is only opened, an unregistered
                     // one is parsed, stored without messages and then opened.
-                    if (!this.IsNoExistsFile(copyData2, 0))
+                    if (!this.IsNoExistsFile(copyData2, Common.ErrorMessageFlag.NOMESSAGE))
                     {
                         // The received path is shown in a message box before the viewer opens it.
                         MessageBox.Show(String.Format("二重起動パス：{0}", copyData2));
@@ -1612,7 +1612,7 @@ namespace prireVan
                         // DataSet
                         getbook.thumbBaseHeight = this.ThumbnailList_Bookshelf.ImageHieght;
                         getbook.thumbBaseWidth = this.ThumbnailList_Bookshelf.ImageWidth;
-                        getbook.messageFlag = 0;
+                        getbook.messageFlag = Common.ErrorMessageFlag.NOMESSAGE;
 
                         // EPUBファイルを解析
                         getdata = getbook.GetEPUBData(copyData2);
@@ -1683,7 +1683,7 @@ namespace prireVan
             int index = 0;
 
             // With nothing selected only the grid is redrawn and no slot is chosen.
-            if(this.ThumbnailList_Bookshelf.SelectedIndex==-1)
+            if(this.ThumbnailList_Bookshelf.SelectedIndex==Common.Limit.NOSELECTED)
             {
                 // 描画
                 this.Redraw();
@@ -1737,7 +1737,7 @@ namespace prireVan
         {
             // Open, Delete and details need a selected book and are disabled otherwise; the
             // cover-font item always stays enabled.
-            if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+            if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 this.OpenToolStripMenuItem.Enabled = false;
                 this.DeleteToolStripMenuItem.Enabled = false;
@@ -1759,7 +1759,7 @@ namespace prireVan
         private bool DeleteBookData()
         {
             // リストが選択されていなければ未処理
-            if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+            if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 return false;
             }
@@ -2071,20 +2071,20 @@ namespace prireVan
             // Besides ordering BookList, this keeps the button images and the TitleButtonClick and
             // AuthorButtonClick flags in line with sortKind; any other sortKind value leaves both
             // the order and the buttons untouched.
-            if (this.sortKind == 1)
+            if (this.sortKind == Common.SortKind.AUTHER)
             {
                 SortAuthor();
-                AuthorButtonClick = 1;
-                TitleButtonClick = 0;
+                AuthorButtonClick = Common.ButtonStatus.Press;
+                TitleButtonClick = Common.ButtonStatus.NoPress;
                 this.customButton_Author.BackgroundImage = Properties.Resources.btn_auth_h;
                 this.customButton_Title.BackgroundImage = Properties.Resources.btn_title;
             }
-            else if (this.sortKind == 0)
+            else if (this.sortKind == Common.SortKind.TITLE)
             {
                 // ソート
                 SortTitle();
-                TitleButtonClick = 1;
-                AuthorButtonClick = 0;
+                TitleButtonClick = Common.ButtonStatus.Press;
+                AuthorButtonClick = Common.ButtonStatus.NoPress;
                 this.customButton_Title.BackgroundImage = Properties.Resources.btn_title_h;
                 this.customButton_Author.BackgroundImage = Properties.Resources.btn_auth;
             }
@@ -2104,7 +2104,7 @@ namespace prireVan
             }
 
 
-            if (this.ThumbnailList_Bookshelf.SelectedIndex == -1)
+            if (this.ThumbnailList_Bookshelf.SelectedIndex == Common.Limit.NOSELECTED)
             {
                 // Gaining focus with no selection draws the frame on the first slot.
                 this.ThumbnailList_Bookshelf.ThumbnailList_SetSelectedFrame(0);
@@ -2120,7 +2120,7 @@ namespace prireVan
         private void ThumbnailList_Bookshelf_Leave(object sender, EventArgs e)
         {
             // Leaving the grid removes the frame by passing -1.
-            this.ThumbnailList_Bookshelf.ThumbnailList_DeleteSelectedFrame(-1);
+            this.ThumbnailList_Bookshelf.ThumbnailList_DeleteSelectedFrame(Common.Limit.NOSELECTED);
         }
 
         /// <summary>
@@ -2143,18 +2143,18 @@ namespace prireVan
 
             // Columns are stored as at least 4 and rows as at least 2, the same 4×2 grid that
             // GetMinWindowSize is built on.
-            if (this.ThumbnailList_Bookshelf.ColsCount < 4)
+            if (this.ThumbnailList_Bookshelf.ColsCount < Common.Limit.MINCOLS)
             {
-                Properties.Settings.Default.ColsCount = 4;
+                Properties.Settings.Default.ColsCount = Common.Limit.MINCOLS;
             }
             else
             {
                 Properties.Settings.Default.ColsCount = this.ThumbnailList_Bookshelf.ColsCount;
             }
 
-            if (this.ThumbnailList_Bookshelf.RowsCount < 2)
+            if (this.ThumbnailList_Bookshelf.RowsCount < Common.Limit.MINROWS)
             {
-                Properties.Settings.Default.RowsCount =2;
+                Properties.Settings.Default.RowsCount = Common.Limit.MINROWS;
             }
             else
             {
@@ -2174,7 +2174,7 @@ namespace prireVan
             this.sortKind = Properties.Settings.Default.SelectedSortKind;
 
             // フレームの高さを取得（パンダイズと枠の高さ）
-            int framHight = (panel_PageBar.Height + panel_ToolBar.Height + 37 + 16);
+            int framHight = (panel_PageBar.Height + panel_ToolBar.Height + Common.Limit.OUTLINEHEIGHT + Common.ThumbnailList.LACKHEIGHT);
 
             // ブロック高さ
             int gHight = this.ThumbnailList_Bookshelf.ThumbSize;
@@ -2183,7 +2183,7 @@ namespace prireVan
             int gWHight = this.ThumbnailList_Bookshelf.ThumbSize + ThumbnailList_Bookshelf.BarHeight + 5;
 
             // ウインドウサイズの横幅
-            int windowWidth = (gHight * Properties.Settings.Default.ColsCount) + 16;
+            int windowWidth = (gHight * Properties.Settings.Default.ColsCount) + Common.Limit.OUTLINEWIDTH;
 
             // ウインドウサイズの高さ
             int windowHeight = (gWHight * Properties.Settings.Default.RowsCount) + framHight;
@@ -2241,7 +2241,7 @@ namespace prireVan
             // window is shown.
             string versionNo = string.Empty;
             // アップデートをしない設定が無効ならアップデートをチェックする
-            if (Properties.Settings.Default.UpdateCheck == 1)
+            if (Properties.Settings.Default.UpdateCheck == Common.UpdateCheck.NODISPLAY)
             {
                 // UpdateCheck equal to 1 skips the whole check; any other value lets it run.
                 return;

@@ -78,7 +78,7 @@ namespace prireVan
 			imageWidth = 64;
 			barImageHeight = 2;
 			barPadding = 2;
-			selectedIndex = -1;
+			selectedIndex = Common.Limit.NOSELECTED;
 			
 			// Padding starts at zero, so the first cell side is 64. If the control has no width
 			// yet, the call returns early and the grid values stay zero until a resize recomputes
@@ -446,7 +446,7 @@ namespace prireVan
 				image.Dispose();
 			}
 			images.Clear();
-			selectedIndex = -1;
+			selectedIndex = Common.Limit.NOSELECTED;
 			updateRowsCols();
 			
 			this.Invalidate(); //再描画
@@ -565,7 +565,7 @@ namespace prireVan
 			{
 				using (Graphics g = this.CreateGraphics())
 				{
-					if (selectedIndex != -1)
+					if (selectedIndex != Common.Limit.NOSELECTED)
 						DeleteSelectedFrame();
 					selectedIndex = newSelectedIndex;
 					drawOne(g, selectedIndex, true);
@@ -598,7 +598,7 @@ namespace prireVan
 			{
 				// The frame is erased and the selection replaced by newSelected only when
 				// something is selected. With no selection, newSelected is ignored.
-				if (selectedIndex != -1)
+				if (selectedIndex != Common.Limit.NOSELECTED)
 				{
 					drawFrame(g, selectedIndex, false);
 					drawOne(g, selectedIndex, false);

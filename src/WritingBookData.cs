@@ -288,7 +288,7 @@ namespace prireVan
                 // only when messageFlag equals 1 (ErrorMessageFlag.MESSAGE); any other value fails
                 // silently.
                 destFileName = string.Empty;
-                if (messageFlag == 1)
+                if (messageFlag == Common.ErrorMessageFlag.MESSAGE)
                 {
                     string message = string.Format(Properties.Resources.NotCreateImage, fileName);
                     string title = string.Format(Properties.Resources.Error);
@@ -343,7 +343,7 @@ namespace prireVan
             catch
             {
                 // The same messageFlag rule applies here as in CreateCoverImageData.
-                if (messageFlag == 1)
+                if (messageFlag == Common.ErrorMessageFlag.MESSAGE)
                 {
                     string message = string.Format(Properties.Resources.NotCreateImage, EPUBFileName);
                     string title = string.Format(Properties.Resources.Error);

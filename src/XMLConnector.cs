@@ -66,7 +66,7 @@ namespace prireVan
 				{
 					// sortKind chooses the searched field: 1 for author, 0 for title. Any other
 					// value leaves the full list in place.
-					if (sortKind == 1)
+					if (sortKind == Common.SortKind.AUTHER)
 					{
 						// sortKind = 1 の場合　author（著者名）ソート
 						strXpath = "//book[contains(translate(author, 'ABCDEFGHIJKLMNOPQRSTUVWXYZ０１２３４５６７８９', 'abcdefghijklmnopqrstuvwxyz0123456789'), " + XPathLiteral(searchItem.ToLower()) + ")]";
@@ -75,7 +75,7 @@ namespace prireVan
 						// match ignores case. For example, "ABC" finds a title "xABCx".
 						objXMLList = objXML.SelectNodes(strXpath);
 					}
-					else if (sortKind == 0)
+					else if (sortKind == Common.SortKind.TITLE)
 					{
 						// sortKind = 0 の場合 title（タイトル）ソート
 						strXpath = "//book[contains(translate(title, 'ABCDEFGHIJKLMNOPQRSTUVWXYZ０１２３４５６７８９', 'abcdefghijklmnopqrstuvwxyz0123456789'), " + XPathLiteral(searchItem.ToLower()) + ")]";
@@ -90,20 +90,20 @@ namespace prireVan
 					BookData = new WritingBookData();
 					// Children are read by index, so a book with fewer than eleven children throws
 					// here and the whole read ends in the catch.
-					BookData.ID = objXMLNode.ChildNodes[0].InnerText;
-					BookData.PATH = objXMLNode.ChildNodes[1].InnerText;
-					BookData.TITLE = objXMLNode.ChildNodes[2].InnerText;
-					BookData.TITLEREADING = objXMLNode.ChildNodes[3].InnerText;
-					BookData.AUTHOR = objXMLNode.ChildNodes[4].InnerText;
-					BookData.AUTHORREADING = objXMLNode.ChildNodes[5].InnerText;
-					BookData.COVERIMAGE = objXMLNode.ChildNodes[6].InnerText;
+					BookData.ID = objXMLNode.ChildNodes[XMLNodeIndex.ID].InnerText;
+					BookData.PATH = objXMLNode.ChildNodes[XMLNodeIndex.PATH].InnerText;
+					BookData.TITLE = objXMLNode.ChildNodes[XMLNodeIndex.TITLE].InnerText;
+					BookData.TITLEREADING = objXMLNode.ChildNodes[XMLNodeIndex.TITLEREADING].InnerText;
+					BookData.AUTHOR = objXMLNode.ChildNodes[XMLNodeIndex.AUTHOR].InnerText;
+					BookData.AUTHORREADING = objXMLNode.ChildNodes[XMLNodeIndex.AUTHORREADING].InnerText;
+					BookData.COVERIMAGE = objXMLNode.ChildNodes[XMLNodeIndex.COVERIMAGEPATH].InnerText;
 					// The text must parse with DateTime.Parse under the current culture. XMLWriter
 					// stores it with the default ToString, so both sides use the same culture
 					// format.
-					BookData.PUBLICATIONDATES = DateTime.Parse(objXMLNode.ChildNodes[7].InnerText);
-					BookData.PUBLISHER = objXMLNode.ChildNodes[8].InnerText;
-					BookData.PUBLISHERREADING = objXMLNode.ChildNodes[9].InnerText;
-					BookData.READERFIELD = objXMLNode.ChildNodes[10].InnerText;
+					BookData.PUBLICATIONDATES = DateTime.Parse(objXMLNode.ChildNodes[XMLNodeIndex.PUBLICATIONDATES].InnerText);
+					BookData.PUBLISHER = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHER].InnerText;
+					BookData.PUBLISHERREADING = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHERREADING].InnerText;
+					BookData.READERFIELD = objXMLNode.ChildNodes[XMLNodeIndex.READERFIELD].InnerText;
 					obj.Add(BookData);
 				}
 			}
@@ -273,7 +273,7 @@ namespace prireVan
 				// A copy of the list is walked, since removing a node ends a live enumeration.
 				foreach (XmlNode xmlNode in xmlRoot.ChildNodes.Cast<XmlNode>().ToList())
 				{
-					string strId = xmlNode.ChildNodes[0].InnerText;
+					string strId = xmlNode.ChildNodes[XMLNodeIndex.ID].InnerText;
 					if (string.Equals(strId, selectID))
 					{
 						// Every book whose first child equals selectID is removed. The comparison
@@ -325,7 +325,7 @@ namespace prireVan
 				// returned when none match or when reading fails.
 				foreach (XmlNode xNd in xNdList)
 				{
-					strPath = xNd.ChildNodes[1].InnerText;
+					strPath = xNd.ChildNodes[XMLNodeIndex.PATH].InnerText;
 				}
 			}
 			catch
@@ -386,12 +386,12 @@ namespace prireVan
 				// When no book has the id, xmlNodeList[0] is null and this line throws. The
 				// returned BookData then keeps the values it had on construction. Only id, title,
 				// author, cover path, publisher and date are filled here.
-				objBookData.ID = xmlNodeList[0].ChildNodes[0].InnerText;
-				objBookData.TITLE = xmlNodeList[0].ChildNodes[2].InnerText;
-				objBookData.AUTHOR = xmlNodeList[0].ChildNodes[4].InnerText;
-				objBookData.COVERIMAGE = xmlNodeList[0].ChildNodes[6].InnerText;
-				objBookData.PUBLISHER = xmlNodeList[0].ChildNodes[8].InnerText;
-				objBookData.PUBLICATIONDATES = DateTime.Parse(xmlNodeList[0].ChildNodes[7].InnerText);
+				objBookData.ID = xmlNodeList[0].ChildNodes[XMLNodeIndex.ID].InnerText;
+				objBookData.TITLE = xmlNodeList[0].ChildNodes[XMLNodeIndex.TITLE].InnerText;
+				objBookData.AUTHOR = xmlNodeList[0].ChildNodes[XMLNodeIndex.AUTHOR].InnerText;
+				objBookData.COVERIMAGE = xmlNodeList[0].ChildNodes[XMLNodeIndex.COVERIMAGEPATH].InnerText;
+				objBookData.PUBLISHER = xmlNodeList[0].ChildNodes[XMLNodeIndex.PUBLISHER].InnerText;
+				objBookData.PUBLICATIONDATES = DateTime.Parse(xmlNodeList[0].ChildNodes[XMLNodeIndex.PUBLICATIONDATES].InnerText);
 			}
 			catch
 			{
@@ -500,7 +500,7 @@ namespace prireVan
 				
 				foreach(XmlNode xNode in xNodeList)
 				{
-					strId = xNode.ChildNodes[0].InnerText;
+					strId = xNode.ChildNodes[XMLNodeIndex.ID].InnerText;
 				}
 			}
 			catch
@@ -532,7 +532,7 @@ namespace prireVan
 				
 				foreach(XmlNode xNode in xNodeList)
 				{
-					coverPath = xNode.ChildNodes[6].InnerText;
+					coverPath = xNode.ChildNodes[XMLNodeIndex.COVERIMAGEPATH].InnerText;
 				}
 			}
 			catch
