@@ -1054,7 +1054,7 @@ namespace prireVan
             {
                 // The message is a resource format string filled in with the duplicate path.
                 string errtext = String.Format(Properties.Resources.ExistFileText, filePath);
-                string errTitle = String.Format(Properties.Resources.Error);
+                string errTitle = Properties.Resources.Error;
                 MessageBox.Show(errtext, errTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -1192,7 +1192,7 @@ namespace prireVan
             else
             {
                 // アプリケーションがないメッセージ
-                string errtext = String.Format(Properties.Resources.NoApplications);
+                string errtext = Properties.Resources.NoApplications;
                 string errTitle = Properties.Resources.Error;
                 MessageBox.Show(errtext, errTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -1803,12 +1803,12 @@ namespace prireVan
             int iAllCount = this.BookList.Count;
 
             // Page count rounded up: 17 books with GridCount 8 give 3 pages.
-            decimal maxNumber = Math.Ceiling((decimal.Parse(this.BookList.Count.ToString()) / decimal.Parse(this.ThumbnailList_Bookshelf.GridCount.ToString())));
+            decimal maxNumber = Math.Ceiling((decimal)this.BookList.Count / this.ThumbnailList_Bookshelf.GridCount);
             // Only pages past the last are pulled back, e.g. pageNo 4 becomes 3 after deletions;
             // with no books the count is 0 and page 1 stays because of the pageNo > 1 test.
             if ( maxNumber < this.pageNo && this.pageNo > 1)
             {
-                this.pageNo = int.Parse(maxNumber.ToString());
+                this.pageNo = (int)maxNumber;
             }
 
             // oldPageNo and oldGridCount record the page and grid as drawn, after the clamping,
@@ -1868,7 +1868,7 @@ namespace prireVan
             if (!System.IO.File.Exists(filePath) || String.IsNullOrEmpty(this.BookList[index].COVERIMAGE))
             {
                 // 表紙データがない時。白紙に書き込み
-                image = CreateNoneCoverImage(BookList[index].TITLE, BookList[index].AUTHOR, BookList[index].ID.ToString());
+                image = CreateNoneCoverImage(BookList[index].TITLE, BookList[index].AUTHOR, BookList[index].ID);
             }
             else
             {
@@ -1890,10 +1890,9 @@ namespace prireVan
         private Image CreateNoneCoverImage(String title, string author, string ID)
         {
             // 白紙を白紙のフォルダから取得
-            Bitmap bac = Properties.Resources.img_book_b;
             // The blank cover bitmap from the resources is the drawing surface; its size bounds
             // the text boxes built below.
-            Image tn = bac;
+            Image tn = Properties.Resources.img_book_b;
 
             // Graphicsを作る。
             Graphics g = Graphics.FromImage(tn);
@@ -1986,7 +1985,7 @@ namespace prireVan
             // comes straight from TitleFontY.
             float title_x = (cover.Size.Width - title_w) / 2;
             float title_y = Properties.Settings.Default.TitleFontY;
-            return new RectangleF((float)title_x, (float)title_y, title_w, title_h);
+            return new RectangleF(title_x, title_y, title_w, title_h);
         }
 
         /// <summary>
@@ -2012,7 +2011,7 @@ namespace prireVan
             // The box sits AuthorButtom above the cover's bottom edge: cover height 132, box
             // height 30 and AuthorButtom 5 give y = 132 - 35 = 97.
             float author_y = cover.Size.Height - (author_h + Properties.Settings.Default.AuthorButtom);
-            return new RectangleF((float)author_x, (float)author_y, author_w, author_h);
+            return new RectangleF(author_x, author_y, author_w, author_h);
         }
 
         /// <summary>

@@ -208,9 +208,8 @@ namespace prireVan
                 // Any exception in the block ends up here, and this dialog is shown whatever
                 // messageFlag holds.
                 string message = string.Format(Properties.Resources.NotEPUBOpen, fileName);
-                string title = string.Format(Properties.Resources.Error);
 
-                MessageBox.Show(message,title,MessageBoxButtons.OK,MessageBoxIcon.Error);
+                MessageBox.Show(message,Properties.Resources.Error,MessageBoxButtons.OK,MessageBoxIcon.Error);
             }
             
             return wBookData;
@@ -291,8 +290,7 @@ namespace prireVan
                 if (messageFlag == Common.ErrorMessageFlag.MESSAGE)
                 {
                     string message = string.Format(Properties.Resources.NotCreateImage, fileName);
-                    string title = string.Format(Properties.Resources.Error);
-                    MessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(message, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             finally
@@ -334,7 +332,7 @@ namespace prireVan
                 resizeCoverHeight = ToHalfAdjust(image.Height * resizeCoverHeight, 0);
 
                 //新しいBitmapオブジェクトを作成; the using block disposes it, also when Save throws
-                using (Bitmap canvas = new Bitmap(image,int.Parse(resizeCoverWidth.ToString()),int.Parse(resizeCoverHeight.ToString())))
+                using (Bitmap canvas = new Bitmap(image, (int)resizeCoverWidth, (int)resizeCoverHeight))
                 {
                     //新しいファイルに保存する
                     canvas.Save(newFileName);
@@ -346,8 +344,7 @@ namespace prireVan
                 if (messageFlag == Common.ErrorMessageFlag.MESSAGE)
                 {
                     string message = string.Format(Properties.Resources.NotCreateImage, EPUBFileName);
-                    string title = string.Format(Properties.Resources.Error);
-                    MessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(message, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
                 // False tells the caller to keep the name it already had instead of the ID-based

@@ -150,7 +150,7 @@ namespace prireVan
 				XmlElement xmlId = xmlDoc.CreateElement("id");
 				// Elements are appended in this fixed order because every reader picks children by
 				// position.
-				XmlText xmlIdText = xmlDoc.CreateTextNode(bookData.ID.ToString());
+				XmlText xmlIdText = xmlDoc.CreateTextNode(bookData.ID);
 				xmlId.AppendChild(xmlIdText);
 				xmlBook.AppendChild(xmlId);
 				
@@ -298,8 +298,7 @@ namespace prireVan
 			catch
 			{
 				string strMessage = string.Format(Properties.Resources.NotDelete, bookTitle);
-				string strTitle = string.Format(Properties.Resources.Error);
-				MessageBox.Show(strMessage, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(strMessage, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 		
@@ -359,8 +358,7 @@ namespace prireVan
 			foreach (XmlNode xNode in xNodeList)
 			{
 				// Any match returns true at once.
-				bool bl = true;
-				return bl;
+				return true;
 			}
 			
 			return false;
