@@ -967,7 +967,7 @@ namespace prireVan
                 string[] filePaths = (string[])e.Data.GetData(DataFormats.FileDrop);
 
                 // EPUBファイルを追加
-                string sptRopName = null;
+                string droppedFileName = null;
                 for (int i = 0; i < filePaths.Length; i++)
                 {
                     // With flag 1 a file already in the store shows an error naming it and is
@@ -989,9 +989,9 @@ namespace prireVan
                         {
                             this.CreateBookData(getdata);
                             flag = true;
-                            // sptRopName keeps the last file that was stored, and that book is the
-                            // one selected afterwards.
-                            sptRopName = filePaths[i];
+                            // droppedFileName keeps the last file that was stored, and that book is
+                            // the one selected afterwards.
+                            droppedFileName = filePaths[i];
                         }
                     }
                 }
@@ -1008,9 +1008,9 @@ namespace prireVan
                     this.DataSort();
 
                     int index = -1;
-                    if (!string.IsNullOrEmpty(sptRopName))
+                    if (!string.IsNullOrEmpty(droppedFileName))
                     {
-                        index = this.GetIndexToFileName(sptRopName);
+                        index = this.GetIndexToFileName(droppedFileName);
                     }
 
                     // Same page arithmetic as at load: with GridCount 8, a new book landing at
@@ -1589,23 +1589,23 @@ namespace prireVan
                 // cbData bytes are copied out of the sender's buffer and decoded with
                 // Encoding.Default, the system ANSI code page, so the sender has to encode the
                 // path the same way.
-                byte[] copyData1 = new byte[CDS.cbData];
-                Marshal.Copy(CDS.lpData, copyData1, 0, CDS.cbData);
-                string copyData2 = Encoding.Default.GetString(copyData1);
+                byte[] receivedBytes = new byte[CDS.cbData];
+                Marshal.Copy(CDS.lpData, receivedBytes, 0, CDS.cbData);
+                string receivedPath = Encoding.Default.GetString(receivedBytes);
 
                 BookData getbook = new BookData();
                 WritingBookData getdata = new WritingBookData();
 
                 // 第２引数から取得したファイルパスを第1引数の情報に受け渡し
-                if (!string.IsNullOrEmpty(copyData2))
+                if (!string.IsNullOrEmpty(receivedPath))
                 {
                     // Same branch as at load: a registered path is only opened, an unregistered
                     // one is parsed, stored without messages and then opened.
-                    if (!this.IsNoExistsFile(copyData2, Common.ErrorMessageFlag.NOMESSAGE))
+                    if (!this.IsNoExistsFile(receivedPath, Common.ErrorMessageFlag.NOMESSAGE))
                     {
                         // The received path is shown in a message box before the viewer opens it.
-                        MessageBox.Show(String.Format("二重起動パス：{0}", copyData2));
-                        this.StartViewer(copyData2);
+                        MessageBox.Show(String.Format("二重起動パス：{0}", receivedPath));
+                        this.StartViewer(receivedPath);
                     }
                     else
                     {
@@ -1615,13 +1615,13 @@ namespace prireVan
                         getbook.messageFlag = Common.ErrorMessageFlag.NOMESSAGE;
 
                         // EPUBファイルを解析
-                        getdata = getbook.GetEPUBData(copyData2);
+                        getdata = getbook.GetEPUBData(receivedPath);
 
                         // 書籍情報を保存
                         if (!String.IsNullOrEmpty(getdata.ID))
                         {
                             this.CreateBookData(getdata);
-                            this.StartViewer(copyData2);
+                            this.StartViewer(receivedPath);
                         }
                     }
                 }
@@ -1634,7 +1634,7 @@ namespace prireVan
                 
                 // After the reload the received path is looked up in the sorted list; if it is
                 // missing, index -1 yields page 1 and no selection, as at load.
-                int index =  this.GetIndexToFileName(copyData2);
+                int index =  this.GetIndexToFileName(receivedPath);
 
                 pageNo= index / this.ThumbnailList_Bookshelf.GridCount + 1;
 

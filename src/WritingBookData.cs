@@ -269,12 +269,12 @@ namespace prireVan
                     {
                         // The thumbnail name is the ID with hyphens removed plus the cover's
                         // extension, so ID "1a2b-3c" and "cover.jpg" give "1a2b3c.jpg".
-                        string destFileName2 = string.Format("{0}{1}", wBookData.ID.Replace("-", ""), Path.GetExtension(destFileName));
-                        string newFileName = Path.Combine(Common.FilePath.COVERIMAGE, destFileName2);
+                        string thumbnailFileName = string.Format("{0}{1}", wBookData.ID.Replace("-", ""), Path.GetExtension(destFileName));
+                        string newFileName = Path.Combine(Common.FilePath.COVERIMAGE, thumbnailFileName);
                         // destFileName takes the ID-based name only when the thumbnail was saved,
                         // and is emptied otherwise, as no file stands under the EPUB's own name.
                         if (CreateCoverImage(newFileName, fileName, coverImage))
-                            destFileName = destFileName2;
+                            destFileName = thumbnailFileName;
                         else
                             destFileName = string.Empty;
 

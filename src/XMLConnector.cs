@@ -84,27 +84,27 @@ namespace prireVan
 				}
 				
 				// XMLの格納されている件数分、オブジェクトへ格納
-				WritingBookData BookData;
+				WritingBookData bookData;
 				foreach (XmlNode objXMLNode in objXMLList)
 				{
-					BookData = new WritingBookData();
+					bookData = new WritingBookData();
 					// Children are read by index, so a book with fewer than eleven children throws
 					// here and the whole read ends in the catch.
-					BookData.ID = objXMLNode.ChildNodes[XMLNodeIndex.ID].InnerText;
-					BookData.PATH = objXMLNode.ChildNodes[XMLNodeIndex.PATH].InnerText;
-					BookData.TITLE = objXMLNode.ChildNodes[XMLNodeIndex.TITLE].InnerText;
-					BookData.TITLEREADING = objXMLNode.ChildNodes[XMLNodeIndex.TITLEREADING].InnerText;
-					BookData.AUTHOR = objXMLNode.ChildNodes[XMLNodeIndex.AUTHOR].InnerText;
-					BookData.AUTHORREADING = objXMLNode.ChildNodes[XMLNodeIndex.AUTHORREADING].InnerText;
-					BookData.COVERIMAGE = objXMLNode.ChildNodes[XMLNodeIndex.COVERIMAGEPATH].InnerText;
+					bookData.ID = objXMLNode.ChildNodes[XMLNodeIndex.ID].InnerText;
+					bookData.PATH = objXMLNode.ChildNodes[XMLNodeIndex.PATH].InnerText;
+					bookData.TITLE = objXMLNode.ChildNodes[XMLNodeIndex.TITLE].InnerText;
+					bookData.TITLEREADING = objXMLNode.ChildNodes[XMLNodeIndex.TITLEREADING].InnerText;
+					bookData.AUTHOR = objXMLNode.ChildNodes[XMLNodeIndex.AUTHOR].InnerText;
+					bookData.AUTHORREADING = objXMLNode.ChildNodes[XMLNodeIndex.AUTHORREADING].InnerText;
+					bookData.COVERIMAGE = objXMLNode.ChildNodes[XMLNodeIndex.COVERIMAGEPATH].InnerText;
 					// The text must parse with DateTime.Parse under the current culture. XMLWriter
 					// stores it with the default ToString, so both sides use the same culture
 					// format.
-					BookData.PUBLICATIONDATES = DateTime.Parse(objXMLNode.ChildNodes[XMLNodeIndex.PUBLICATIONDATES].InnerText);
-					BookData.PUBLISHER = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHER].InnerText;
-					BookData.PUBLISHERREADING = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHERREADING].InnerText;
-					BookData.READERFIELD = objXMLNode.ChildNodes[XMLNodeIndex.READERFIELD].InnerText;
-					obj.Add(BookData);
+					bookData.PUBLICATIONDATES = DateTime.Parse(objXMLNode.ChildNodes[XMLNodeIndex.PUBLICATIONDATES].InnerText);
+					bookData.PUBLISHER = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHER].InnerText;
+					bookData.PUBLISHERREADING = objXMLNode.ChildNodes[XMLNodeIndex.PUBLISHERREADING].InnerText;
+					bookData.READERFIELD = objXMLNode.ChildNodes[XMLNodeIndex.READERFIELD].InnerText;
+					obj.Add(bookData);
 				}
 			}
 			catch
