@@ -2202,7 +2202,7 @@ namespace prireVan
         /// </summary>
         private void CreateInitialData()
         {
-            // A.作業フォルダを設定
+            // 作業フォルダを設定
             string workDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Properties.Settings.Default.WorkDirectory);
 
             // Makes the working folder under local application data the current directory,
