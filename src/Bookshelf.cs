@@ -111,20 +111,9 @@ namespace prireVan
         private int pageNo = 1;
 
         /// <summary>
-        /// 操作前のページ
-        /// </summary>
-        private int oldPageNo = 1;
-
-        /// <summary>
         /// 前回の選択したThumbnailList
         /// </summary>
         private int oldGridCount = 0;
-
-        /// <summary>
-        /// 前回の選択したを格納
-        /// </summary>
-        private int oldSelectedIndex = Common.Limit.NOSELECTED;
-
         /// <summary>
         /// ソート順
         /// </summary>
@@ -1462,13 +1451,6 @@ namespace prireVan
             // サイズ変更メッセージの場合
             if (m.Msg == Common.WinMessage.WM_SIZING)
             {
-                // 変更前回の設定保存
-                oldGridCount = this.ThumbnailList_Bookshelf.GridCount;
-                // The grid count and slot from before the drag are recorded; Redraw records the
-                // grid count too and Bookshelf_Resize reads the slot from the grid, so a later
-                // resize finds the selected book again under the new column and row counts.
-                oldSelectedIndex = ThumbnailList_Bookshelf.SelectedIndex;
-
                 //現在フォームサイズ
                 int iLeft = Marshal.ReadInt32(m.LParam, 0);
                 // During sizing LParam points at the proposed window rectangle as four 32-bit
@@ -1691,10 +1673,10 @@ namespace prireVan
             }
             else if (oldGridCount> 0)
             {
-                // Absolute index under the grid and page of the last Redraw and the slot selected
-                // now: grid 8, page 2, slot 3 gives 11; with a new grid of 12, pageNo becomes
-                // 11 / 12 + 1 = 1 and the slot becomes 11.
-                index = this.oldGridCount * (this.oldPageNo - 1) + this.ThumbnailList_Bookshelf.SelectedIndex;
+                // Absolute index under the grid of the last Redraw, the current page and the slot
+                // selected now: grid 8, page 2, slot 3 gives 11; with a new grid of 12, pageNo
+                // becomes 11 / 12 + 1 = 1 and the slot becomes 11.
+                index = this.oldGridCount * (this.pageNo - 1) + this.ThumbnailList_Bookshelf.SelectedIndex;
                 pageNo = index / this.ThumbnailList_Bookshelf.GridCount + 1;
             }
             
@@ -1811,9 +1793,8 @@ namespace prireVan
                 this.pageNo = (int)maxNumber;
             }
 
-            // oldPageNo and oldGridCount record the page and grid as drawn, after the clamping,
-            // which Bookshelf_Resize uses to rebuild the absolute index.
-            oldPageNo = this.pageNo;
+            // oldGridCount records the grid the page is drawn with, which Bookshelf_Resize uses
+            // to rebuild the absolute index.
             oldGridCount = iDispGridViewCount;
 
             // 表示する本棚のインデックスを計算
